@@ -1,0 +1,8 @@
+namespace Eltavo.Blazor.JsInformations;
+
+public class _Imports
+{
+    protected void Execute()
+    {
+    }
+}
