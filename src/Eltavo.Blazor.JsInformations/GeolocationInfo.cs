@@ -7,7 +7,7 @@ namespace Eltavo.Blazor.JsInformations;
 /// <summary>
 /// Information by browser's geolocation
 /// </summary>
-internal class GeolocationInfo : IGeolocationInfo
+internal class GeolocationInfo : IAsyncDisposable, IGeolocationInfo
 {
     private readonly Lazy<Task<IJSObjectReference>> _moduleTask;
 
