@@ -94,10 +94,10 @@ internal class NetworkState : IAsyncDisposable, INetworkState
         return isOnline;
     }
 
-    [JSInvokable("Network.StatusChanged")]
     /// <summary>
     /// StatusChanged event call this method when the status is changed
     /// </summary>
+    [JSInvokable("Network.StatusChanged")]
     public void OnStatusChanged(bool isOnline)
     {
         if (_previousIsOnline == isOnline) return;
