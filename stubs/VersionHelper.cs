@@ -1,3 +1,5 @@
+// Stand-in for the Eltavo.Miscellaneous package, which is not served here: only the VersionHelper.GetVersion<T>() that the library calls.
+
 namespace Eltavo.Miscellaneous;
 
 /// <summary>
